@@ -68,7 +68,7 @@ public static class HttpUpdater
             using (var res = await httpClient.GetAsync(downloadUrl, HttpCompletionOption.ResponseHeadersRead))
             {
                 res.EnsureSuccessStatusCode();
-                await using var fs = new FileStream(zipPath, FileMode.Create, FileAccess.Write, FileShare.None);
+                using var fs = new FileStream(zipPath, FileMode.Create, FileAccess.Write, FileShare.None);
                 await res.Content.CopyToAsync(fs);
             }
 

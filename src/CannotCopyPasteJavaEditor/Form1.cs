@@ -144,7 +144,7 @@ namespace CannotCopyPasteJavaEditor
                 {
                     if (ssplit[i].IndexOf("//") == -1)
                     {
-                        string[] arr = ssplit[i].Split("$");
+                        string[] arr = ssplit[i].Split('$');
                         if (arr.Length == 2)
                         {
                             argumentList.Add(arr[0]);
@@ -215,7 +215,7 @@ namespace CannotCopyPasteJavaEditor
                 string fileContent = await client.GetStringAsync(url);
 
                 // 取得したテキストをファイルに保存
-                await File.WriteAllTextAsync(savePath, fileContent);
+                File.WriteAllText(savePath, fileContent);
             }
             catch (Exception ex)
             {
@@ -416,8 +416,7 @@ namespace CannotCopyPasteJavaEditor
             {
                 AutomaticDecompression =
                     System.Net.DecompressionMethods.GZip |
-                    System.Net.DecompressionMethods.Deflate |
-                    System.Net.DecompressionMethods.Brotli
+                    System.Net.DecompressionMethods.Deflate
             };
 
             using var http = new HttpClient(handler);
