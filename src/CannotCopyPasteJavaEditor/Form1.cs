@@ -264,7 +264,7 @@ namespace CannotCopyPasteJavaEditor
         private void Compile_Button_Click(object sender, EventArgs e)
         {
             // javac コマンド（javaジャバエディタでコンパイルする）
-            string output = RunProcess("./jdk-25.0.1\\bin\\javac", "javaFile\\" + fileName + ".java",10*1000);
+            string output = RunProcess(Path.Combine("./jdk-25.0.1", "bin", "javac"), Path.Combine("javaFile", fileName + ".java"),10*1000);
 
             richTextBox_Console.Text = output;
             if(output.IndexOf("エラー")!=-1)
@@ -289,7 +289,7 @@ namespace CannotCopyPasteJavaEditor
             {
                 comboBox_StartupArgments.SelectedIndex = i;
             
-                string output = RunProcess(@"./jdk-25.0.1\bin\java", @"-cp javaFile "+fileName + " "+argumentList[i],5*1000);
+                string output = RunProcess(Path.Combine("./jdk-25.0.1", "bin", "java"), @"-cp javaFile "+fileName + " "+argumentList[i],5*1000);
 
                 output = output.TrimEnd();
                 richTextBox_Console.Text += output;    // 実行結果
