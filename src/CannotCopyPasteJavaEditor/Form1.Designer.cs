@@ -228,6 +228,7 @@ namespace CannotCopyPasteJavaEditor
             // 
             // timer1
             // 
+            this.timer1.Enabled = true;
             this.timer1.Interval = 5000;
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             // 
