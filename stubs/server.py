@@ -12,6 +12,8 @@ CERT, KEY, ROOTS = sys.argv[1], sys.argv[2], sys.argv[3:]
 
 
 class Handler(BaseHTTPRequestHandler):
+    protocol_version = "HTTP/1.1"
+
     def do_CONNECT(self):
         self.send_response(200)
         self.end_headers()
@@ -21,7 +23,9 @@ class Handler(BaseHTTPRequestHandler):
         self.connection = context.wrap_socket(self.connection, server_side=True)
         self.rfile = self.connection.makefile("rb")
         self.wfile = self.connection.makefile("wb")
-        self.handle_one_request()
+        self.close_connection = False
+        while not self.close_connection:
+            self.handle_one_request()
 
     def do_GET(self):
         url = urllib.parse.urlsplit(self.path)
