@@ -284,7 +284,8 @@ public class Form1Tests : IDisposable
         finally
         {
             Directory.Delete(offered, true);
-            Directory.Delete(Path.Combine(folder, "update_new"), true);
+            if (Directory.Exists(Path.Combine(folder, "update_new")))
+                Directory.Delete(Path.Combine(folder, "update_new"), true);
             File.Delete(Path.Combine(folder, "update_package.zip"));
             File.Delete(Path.Combine(folder, "Update_MyApp.bat"));
         }
