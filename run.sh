@@ -55,7 +55,7 @@ fi
 export FONTCONFIG_FILE=$ROOT/stubs/fonts.conf PATH=$ROOT/stubs:$PATH
 
 if [ "$1" = test ]; then
-    LD_LIBRARY_PATH=$OUT dotnet test tests/CannotCopyPasteJavaEditor.Tests --no-build $TEST_ARGS
+    LD_LIBRARY_PATH=$OUT dotnet test tests/CannotCopyPasteJavaEditor.Tests --no-build
 else
     cd "$OUT"
     mono "$OUT/CannotCopyPasteJavaEditor.exe" || true
