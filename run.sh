@@ -28,7 +28,8 @@ gcc -shared -fPIC -O2 -o "$OUT/libuser32.so" stubs/user32.c -lX11 -lXRes
 CERT=$ROOT/.stub-cert
 if ! openssl x509 -checkend 86400 -noout -in "$CERT/cert.pem" >/dev/null 2>&1; then
     mkdir -p "$CERT"
-    openssl req -x509 -newkey rsa:2048 -nodes -days 365 -subj /CN=updates.example \
+    # A subject of its own each time: cert-sync files certificates by subject and drops the older one.
+    openssl req -x509 -newkey rsa:2048 -nodes -days 365 -subj "/CN=updates.example/OU=stand-in $(date +%s)" \
         -addext subjectAltName=DNS:updates.example -keyout "$CERT/key.pem" -out "$CERT/cert.pem" 2>/dev/null
 fi
 cert-sync --quiet --user "$CERT/cert.pem"
