@@ -8,7 +8,9 @@ usage: server.py CERT KEY ROOT...   (listens on 127.0.0.1 at a free port, which 
 import mimetypes, os, ssl, sys, urllib.parse
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
-CERT, KEY, ROOTS = sys.argv[1], sys.argv[2], sys.argv[3:]
+ROOTS = sys.argv[3:]
+TLS = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+TLS.load_cert_chain(sys.argv[1], sys.argv[2])
 
 
 class Handler(BaseHTTPRequestHandler):
@@ -18,9 +20,7 @@ class Handler(BaseHTTPRequestHandler):
         self.send_response(200)
         self.end_headers()
         self.wfile.flush()
-        context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
-        context.load_cert_chain(CERT, KEY)
-        self.connection = context.wrap_socket(self.connection, server_side=True)
+        self.connection = TLS.wrap_socket(self.connection, server_side=True)
         self.rfile = self.connection.makefile("rb")
         self.wfile = self.connection.makefile("wb")
         self.close_connection = False
