@@ -394,6 +394,10 @@ namespace CannotCopyPasteJavaEditor
             proc.StartInfo = psi;
             proc.Start();
 
+            // 出力は待つ間に読む（パイプが一杯になると子プロセスが止まるため）
+            var stdoutTask = proc.StandardOutput.ReadToEndAsync();
+            var stderrTask = proc.StandardError.ReadToEndAsync();
+
             // 完了までタイムアウトを設ける
             if (!proc.WaitForExit(timeoutMs))
             {
@@ -403,8 +407,8 @@ namespace CannotCopyPasteJavaEditor
                 return $"[エラー] {filename} の実行が {timeoutMs / 1000} 秒以内に終了しませんでした。";
             }
 
-            string stdout = proc.StandardOutput.ReadToEnd();
-            string stderr = proc.StandardError.ReadToEnd();
+            string stdout = stdoutTask.Result;
+            string stderr = stderrTask.Result;
 
             return string.IsNullOrEmpty(stderr) ? stdout : stderr;
         }

@@ -202,6 +202,10 @@ public class Form1Tests : IDisposable
         Assert.Equal("-1  |出力NG!!\n-10  |出力NG!!\n-10  |出力NG!!\n", Console.Text);
         Assert.StartsWith("一つ以上の回答が誤っています。", messages.Last());
 
+        WriteAndCompile("System.out.print(\"x\".repeat(70000));"); // more than a pipe holds
+        Button("button_Run").PerformClick();
+        Assert.StartsWith("一つ以上の回答が誤っています。", messages.Last());
+
         WriteAndCompile("System.out.println(a + b);", "\tstatic class Inner {}");
         Button("button_Run").PerformClick();
         Assert.Equal("クラス内に他のクラスを宣言してはいけません。", messages.Last());
