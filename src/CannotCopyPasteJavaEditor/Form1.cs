@@ -103,11 +103,17 @@ namespace CannotCopyPasteJavaEditor
 
             string jsonText = await FetchHtmlAsync(url);
             getHtmlTxt = true;
-            if (jsonText.IndexOf("404")!=-1)
+            if (jsonText.StartsWith("[エラー]") && jsonText.IndexOf("404")!=-1)
             {
                 MessageBox.Show("選択した問題は設定されていません。(解かなくて問題なし)");
-                comboBox_StartupArgments.SelectedIndex = 0;
+                comboBox_StartupArgments.SelectedIndex = -1;
                 richTextBox1.Text = "";
+                return;
+            }
+            if (jsonText.StartsWith("[エラー]"))
+            {
+                MessageBox.Show(jsonText);
+                return;
             }
 
 
@@ -155,7 +161,10 @@ namespace CannotCopyPasteJavaEditor
                     }
                 }
             }
-            comboBox_StartupArgments.SelectedIndex = 0;
+            if (comboBox_StartupArgments.Items.Count > 0)
+            {
+                comboBox_StartupArgments.SelectedIndex = 0;
+            }
 
 
             richTextBox1.Text = "";

@@ -115,6 +115,10 @@ public class Form1Tests : IDisposable
         Assert.True(Button("button_SaveFile").Enabled);
         arguments.SelectedIndex = 1;
         Assert.Equal("10 20", File.ReadAllText("data.txt"));
+
+        StartProblem("05"); // no argument lines
+        Assert.StartsWith("import java.io.*;  import java.util.*;\npublic class Main01p05_25RS001 {\n", Editor.Text);
+        Assert.Empty(arguments.Items);
     }
 
     [Fact]
@@ -123,6 +127,9 @@ public class Form1Tests : IDisposable
         StartProblem("04");
         Assert.Equal("選択した問題は設定されていません。(解かなくて問題なし)", messages.Single());
         Assert.Equal("", Editor.Text);
+        var load = (Task)typeof(Form1).GetMethod("LoadHtml", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, null);
+        Until(() => load.IsCompleted);
+        Assert.False(load.IsFaulted);
     }
 
     [Fact]
