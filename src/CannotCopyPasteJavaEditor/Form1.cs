@@ -190,7 +190,7 @@ namespace CannotCopyPasteJavaEditor
             {
                 MessageBox.Show("試験モードでの回答になります。\n他のアプリケーションは使用しないでください。");
                 this.WindowState = FormWindowState.Maximized;  // 画面を最大化
-                this.TopMost = !this.TopMost;        // 常に最前面表示
+                this.TopMost = true;                 // 常に最前面表示
                 this.MinimizeBox = false;            // 最小化を無効に
                 this.MaximizeBox = false;            // 最大化を無効に
                 this.FormBorderStyle = FormBorderStyle.FixedSingle;
