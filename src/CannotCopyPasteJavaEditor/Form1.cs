@@ -519,9 +519,9 @@ namespace CannotCopyPasteJavaEditor
                     g.CopyFromScreen(screen.Location, Point.Empty, screen.Size);
 
                     // 透かし文字を追加
-                    Font font = new Font("MS UI Gothic", 20, FontStyle.Bold);
+                    using Font font = new Font("MS UI Gothic", 20, FontStyle.Bold);
                     string watermarkText = fileName;
-                    Brush brush = new SolidBrush(Color.FromArgb(50, 128, 128, 128));
+                    using Brush brush = new SolidBrush(Color.FromArgb(50, 128, 128, 128));
 
                     for (int y = 0; y < screen.Height; y += 100)
                         for (int x = 0; x < screen.Width; x += 500)
