@@ -77,7 +77,7 @@ public static class HttpUpdater
             var batPath = Path.Combine(currentDir, "Update_MyApp.bat");
             var exeFileName = Path.GetFileName(currentExePath)!;
             var batScript = BuildUpdateBatchScript(currentDir, extractDir, exeFileName);
-            File.WriteAllText(batPath, batScript, Encoding.ASCII);
+            File.WriteAllText(batPath, batScript, Encoding.GetEncoding(System.Globalization.CultureInfo.CurrentCulture.TextInfo.OEMCodePage));
 
             var psi = new ProcessStartInfo
             {
