@@ -74,7 +74,7 @@ namespace CannotCopyPasteJavaEditor
             this.button_SaveFile.TabIndex = 1;
             this.button_SaveFile.Text = "Save";
             this.button_SaveFile.UseVisualStyleBackColor = true;
-            this.button_SaveFile.Click += new System.EventHandler(this.button1_Click);
+            this.button_SaveFile.Click += new System.EventHandler(this.button_SaveFile_Click);
             // 
             // button_Compile
             // 
@@ -86,7 +86,7 @@ namespace CannotCopyPasteJavaEditor
             this.button_Compile.TabIndex = 2;
             this.button_Compile.Text = "Compile";
             this.button_Compile.UseVisualStyleBackColor = true;
-            this.button_Compile.Click += new System.EventHandler(this.Compile_Button_Click);
+            this.button_Compile.Click += new System.EventHandler(this.button_Compile_Click);
             // 
             // button_Run
             // 
@@ -157,7 +157,7 @@ namespace CannotCopyPasteJavaEditor
             this.comboBox_ClassNum.Name = "comboBox_ClassNum";
             this.comboBox_ClassNum.Size = new System.Drawing.Size(135, 40);
             this.comboBox_ClassNum.TabIndex = 7;
-            this.comboBox_ClassNum.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+            this.comboBox_ClassNum.SelectedIndexChanged += new System.EventHandler(this.comboBox_ClassNum_SelectedIndexChanged);
             // 
             // button_Reset
             // 

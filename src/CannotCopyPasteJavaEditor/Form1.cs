@@ -233,7 +233,7 @@ namespace CannotCopyPasteJavaEditor
         }
 
 
-        private void button1_Click(object sender, EventArgs e)
+        private void button_SaveFile_Click(object sender, EventArgs e)
         {
 
             // 保存フォルダのパスを取得（exe 起動フォルダ/javaFile）
@@ -270,7 +270,7 @@ namespace CannotCopyPasteJavaEditor
             OpenPdfInBrowser("http://www.school.example/~teacher/class/2026pk1/2026PK1_"+ comboBox_ClassNum.Text + ".pdf");
         }
 
-        private void Compile_Button_Click(object sender, EventArgs e)
+        private void button_Compile_Click(object sender, EventArgs e)
         {
             // javac コマンド（javaジャバエディタでコンパイルする）
             string output = RunProcess(Path.Combine("./jdk-25.0.1", "bin", "javac"), Path.Combine("javaFile", fileName + ".java"),10*1000);
@@ -537,7 +537,7 @@ namespace CannotCopyPasteJavaEditor
             }
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void comboBox_ClassNum_SelectedIndexChanged(object sender, EventArgs e)
         {
              button_StartEdit.Enabled = true;
             textBox_FileName.Enabled = true;
