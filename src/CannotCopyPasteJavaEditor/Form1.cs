@@ -101,56 +101,56 @@ namespace CannotCopyPasteJavaEditor
             string url = "http://www.school.example/~teacher/class/2026pk1/2026PK1_";
             url += comboBox_ClassNum.Text + "-" + comboBox_QNum.Text + ".txt";
 
-            string jsonText = await FetchHtmlAsync(url);
+            string problemText = await FetchHtmlAsync(url);
             getHtmlTxt = true;
-            if (jsonText.StartsWith("[エラー]") && jsonText.IndexOf("404")!=-1)
+            if (problemText.StartsWith("[エラー]") && problemText.IndexOf("404")!=-1)
             {
                 MessageBox.Show("選択した問題は設定されていません。(解かなくて問題なし)");
                 comboBox_StartupArgments.SelectedIndex = -1;
                 richTextBox1.Text = "";
                 return;
             }
-            if (jsonText.StartsWith("[エラー]"))
+            if (problemText.StartsWith("[エラー]"))
             {
-                MessageBox.Show(jsonText);
+                MessageBox.Show(problemText);
                 return;
             }
 
 
 
-            string[] ssplit = jsonText.ToString().Split('\n');
-            string temp = "";
-            bool mimiFlg = false;
-            string mimi = "";
+            string[] lines = problemText.Split('\n');
+            string mainCode = "";
+            bool classFlg = false;
+            string classCode = "";
 
             examMode = false;
 
-            for (int i = 0; i < ssplit.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
-                if (i==5 && ssplit[i].IndexOf("exam") != -1)
+                if (i==5 && lines[i].IndexOf("exam") != -1)
                 {
                     examMode = true;
                 }
                 if(i > 5)
                 {
-                    if (ssplit[i].IndexOf("//class") != -1)
+                    if (lines[i].IndexOf("//class") != -1)
                     {
-                        mimiFlg = true;
+                        classFlg = true;
                     }
-                    else if (mimiFlg)
+                    else if (classFlg)
                     {
-                        mimi += ssplit[i] + "\n";
+                        classCode += lines[i] + "\n";
                     }
                     else
                     {
-                        temp += ssplit[i] + "\n";
+                        mainCode += lines[i] + "\n";
                     }
                 }
                 else
                 {
-                    if (ssplit[i].IndexOf("//") == -1)
+                    if (lines[i].IndexOf("//") == -1)
                     {
-                        string[] arr = ssplit[i].Split('$');
+                        string[] arr = lines[i].Split('$');
                         if (arr.Length == 2)
                         {
                             argumentList.Add(arr[0]);
@@ -170,15 +170,15 @@ namespace CannotCopyPasteJavaEditor
             richTextBox1.Text = "";
             richTextBox1.Text += "import java.io.*;  ";
             richTextBox1.Text += "import java.util.*;\n";
-            if(mimiFlg&&mimi.Length > 0)
+            if(classFlg&&classCode.Length > 0)
             {
-                richTextBox1.Text += mimi;
+                richTextBox1.Text += classCode;
             }
 
             richTextBox1.Text += "public class " + fileName + " {\n";
             richTextBox1.Text += "	public static void main(String [] args)throws Exception{\n";
 
-            richTextBox1.Text += temp;
+            richTextBox1.Text += mainCode;
 
             richTextBox1.Text += "	}\n}";
 
