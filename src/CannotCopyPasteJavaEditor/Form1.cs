@@ -531,9 +531,9 @@ namespace CannotCopyPasteJavaEditor
                     }
                 }
 
-                string fileName2 = fileName+".png";
-                bmp.Save(fileName2, System.Drawing.Imaging.ImageFormat.Png);
-                MessageBox.Show("提出用画像を作成しました。: " + fileName2);
+                string imageFileName = fileName+".png";
+                bmp.Save(imageFileName, System.Drawing.Imaging.ImageFormat.Png);
+                MessageBox.Show("提出用画像を作成しました。: " + imageFileName);
             }
         }
 
