@@ -106,7 +106,6 @@ namespace CannotCopyPasteJavaEditor
             if (problemText.StartsWith("[エラー]") && problemText.IndexOf("404")!=-1)
             {
                 MessageBox.Show("選択した問題は設定されていません。(解かなくて問題なし)");
-                comboBox_StartupArgments.SelectedIndex = -1;
                 richTextBox1.Text = "";
                 return;
             }
